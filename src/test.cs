@@ -22,14 +22,14 @@ public class test : MonoBehaviour
         {
     
         // Shots are limited to one per fireTime (1 s) after each accepted click.
-        if (Input.GetMouseButtonDown(0) && Time.time > nextTime)
+        if (Input.GetMouseButtonDown(0))
         {
            if (PlayerPanel._instance.gameState == GameState.Running)
             {
                 Ray ray = UICamera.currentCamera.ScreenPointToRay(Input.mousePosition);
                 RaycastHit rayhit;
                 Physics.Raycast(ray, out rayhit, 100);
-                if (PlayerPanel._instance.Hp > 0 && rayhit.collider.tag != "Btn")
+                if (PlayerPanel._instance.Hp > 0 && rayhit.collider.tag != "Btn" && Time.time > nextTime)
                 {
 	                    nextTime = Time.time + fireTime;
                         ms = Input.mousePosition;
