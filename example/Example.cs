@@ -110,6 +110,8 @@ public static class Example
 
 		GameObject panelObject = Make (root, "PlayerPanel", 0, 0);
 		PlayerPanel panel = panelObject.AddComponent<PlayerPanel> ();
+		// The weapons menu starts hidden.
+		panel.weaponState = WeaponState.Hide;
 		panelObject.AddComponent<UIMgr> ();
 		panelObject.AddComponent<AudioSource> ();
 		Transform bg = Make (panelObject.transform, "Bg", 0, 0).transform;
