@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static Action[] scenes;
 		public static int scene;
 		public static bool quit;
-		public static List<Transform> roots = new List<Transform> ();
+		internal static List<Transform> roots = new List<Transform> ();
 		internal static int frames;
 		internal static int next = -1;
 		internal static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>> ();
@@ -423,11 +423,6 @@ namespace UnityEngine
 			}
 			Vector3 dir = a * (float)(Math.Sin ((1 - t) * angle) / sin / la) + b * (float)(Math.Sin (t * angle) / sin / lb);
 			return dir * (la + (lb - la) * t);
-		}
-
-		public override string ToString ()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
 		}
 	}
 
