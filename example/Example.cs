@@ -20,22 +20,25 @@ public static class Example
 		string[] words = line.Split (' ');
 		GameObject a = words.Length > 1 ? GameObject.Find (words [1]) : null;
 		GameObject b = words.Length > 2 ? GameObject.Find (words [2]) : null;
+		float x = 0, y = 0;
+		bool numbers = words.Length > 1 && float.TryParse (words [1], out x) && (words.Length < 3 || float.TryParse (words [2], out y));
+		KeyCode key;
 		if (words [0] == "click" && a != null) {
 			Press (a.transform.position);
 			a.SendMessage ("OnClick", null);
 			Engine.Frame ();
-		} else if (words [0] == "tap" && words.Length == 3) {
-			Press (new Vector3 (float.Parse (words [1]), float.Parse (words [2]), 0));
+		} else if (words [0] == "tap" && words.Length == 3 && numbers) {
+			Press (new Vector3 (x, y, 0));
 		} else if (words [0] == "hit" && a != null && b != null && a.GetComponent<Collider> () != null && b.GetComponent<Collider> () != null) {
 			a.SendMessage ("OnCollisionEnter", new Collision (b.GetComponent<Collider> ()));
 			b.SendMessage ("OnCollisionEnter", new Collision (a.GetComponent<Collider> ()));
 			Engine.Frame ();
-		} else if (words [0] == "key" && words.Length == 2) {
-			Input.held.Add (Enum.Parse<KeyCode> (words [1]));
+		} else if (words [0] == "key" && words.Length == 2 && Enum.TryParse (words [1], out key)) {
+			Input.held.Add (key);
 			Engine.Frame ();
 			Input.held.Clear ();
-		} else if (words [0] == "wait" && words.Length == 2) {
-			Engine.Run (float.Parse (words [1]));
+		} else if (words [0] == "wait" && words.Length == 2 && numbers) {
+			Engine.Run (x);
 		} else {
 			Console.WriteLine ("not understood (or no such object on screen): " + line);
 		}
