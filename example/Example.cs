@@ -35,7 +35,8 @@ public static class Example
 			Engine.Frame ();
 		} else if (words [0] == "key" && words.Length == 2 && Enum.TryParse (words [1], out key)) {
 			Input.held.Add (key);
-			Engine.Frame ();
+			Input.pressedAt = Engine.frames;
+			Engine.Run (0.1f);
 			Input.held.Clear ();
 		} else if (words [0] == "wait" && words.Length == 2 && numbers) {
 			Engine.Run (x);

@@ -247,7 +247,7 @@ public class PlayerPanel : MonoBehaviour
 		{
 				// Hides icon Hp-1, the rightmost still visible. With Hp 3 it hides Hparr[2]. When
 				// Hp is 0 no index matches, so Hp can go negative.
-				for (int i = 0; i<=Hparr.Length; i++) {
+				for (int i = 1; i<=Hparr.Length; i++) {
 						if (i == Hp) {
 								Hparr [i - 1].SetActive (false);
 						}

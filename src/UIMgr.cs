@@ -33,7 +33,7 @@ public class UIMgr : MonoBehaviour
 		PlayerPrefs.SetInt ("Score", Score);
 		// Escape only quits when exitTime goes above 1. After the first press, resetTime sets it
 		// to 1 rather than 0, so a later press still quits.
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			exitTime++;
 			StartCoroutine(resetTime());
 			if (exitTime>1) {

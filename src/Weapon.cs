@@ -28,10 +28,9 @@ public class Weapon : MonoBehaviour
             {
                 Ray ray = UICamera.currentCamera.ScreenPointToRay(Input.mousePosition);
                 RaycastHit rayhit;
-                // The raycast result is not checked. If the click hits no collider,
-                // rayhit.collider is null and the tag test throws.
+                // A click that hits no collider gives no target point, so nothing is fired.
                 Physics.Raycast(ray, out rayhit, 100);
-                    if (PlayerPanel._instance.Hp > 0 && rayhit.collider.tag != "Btn")
+                    if (PlayerPanel._instance.Hp > 0 && rayhit.collider != null && rayhit.collider.tag != "Btn")
                     {
                         anim.SetTrigger("Fire1");
                         go = Instantiate(Scoket[WeaponsUI._instance.scoketTypt]) as GameObject;

@@ -29,7 +29,7 @@ public class test : MonoBehaviour
                 Ray ray = UICamera.currentCamera.ScreenPointToRay(Input.mousePosition);
                 RaycastHit rayhit;
                 Physics.Raycast(ray, out rayhit, 100);
-                if (PlayerPanel._instance.Hp > 0 && rayhit.collider.tag != "Btn" && Time.time > nextTime)
+                if (PlayerPanel._instance.Hp > 0 && (rayhit.collider == null || rayhit.collider.tag != "Btn") && Time.time > nextTime)
                 {
 	                    nextTime = Time.time + fireTime;
                         ms = Input.mousePosition;

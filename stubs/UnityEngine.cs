@@ -496,15 +496,17 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		internal static bool mouseDown;
 		internal static HashSet<KeyCode> held = new HashSet<KeyCode> ();
+		internal static int pressedAt;
 
 		public static bool GetMouseButtonDown (int button)
 		{
 			return button == 0 && mouseDown;
 		}
 
-		public static bool GetKey (KeyCode key)
+		// A key is down in the first frame that it is held.
+		public static bool GetKeyDown (KeyCode key)
 		{
-			return held.Contains (key);
+			return held.Contains (key) && Engine.frames == pressedAt;
 		}
 	}
 

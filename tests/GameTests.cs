@@ -218,6 +218,9 @@ public class GameTests
 		Assert.Equal (2, Panel.Hp);
 		Assert.DoesNotContain ("Hp3", Screen ());
 		Assert.Contains ("sound knife", shown);
+		// Off every collider the throw still goes toward the click.
+		Type ("wait 1", "tap 600 0");
+		Assert.Equal (1, Panel.Hp);
 	}
 
 	[Fact]
@@ -243,6 +246,9 @@ public class GameTests
 		Assert.Contains ("sound shot", shown);
 		Type ("tap 100 -50");
 		Assert.True (Panel.weapon.transform.eulerAngles.z < 0);
+		// Off every collider there is no target: nothing is fired.
+		Type ("tap 600 0");
+		Assert.Equal (1, Panel.Hp);
 	}
 
 	[Theory]
