@@ -46,14 +46,14 @@ public class GameOver : MonoBehaviour
 						// failed video leaves the game over panel up.
 						AdSDKHelper.Instance.showChartboostVideo ((bool isComplete) => {
 								if (isComplete == true) {
-										reView ();
+										Revive ();
 								}
 						});
 				} else {
 						// With fewer than 3 gems the buy panel opens instead, and nothing is
 						// deducted.
 						if (PlayerPanel._instance.DiamondsCount >= 3) {
-								reView ();
+								Revive ();
 					PlayerPanel._instance.RemoveDiamond(3);
 						} else {
 								PlayerPanel._instance.OnAddDiamonds ();
@@ -66,7 +66,7 @@ public class GameOver : MonoBehaviour
 				Application.LoadLevel (1);
 		}
 
-		void reView ()
+		void Revive ()
 		{
 		// Revive restores every life icon and sets Hp to 3, so Hp and the icon count stay in step
 		// only while Hparr holds three entries.

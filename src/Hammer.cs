@@ -40,17 +40,17 @@ public class Hammer : MonoBehaviour
 				// isAddScore makes only the first collision with head, body or foot score; later
 				// contacts are ignored.
 				if (other.collider.name == "head" && isAddScore == true) {
-						PlayerPanel._instance.PlayMuisc ();
+						PlayerPanel._instance.PlayMusic ();
 						OnDamage ();
 						isAddScore = false;
 				}if (other.collider.name == "body" && isAddScore == true) {
-						PlayerPanel._instance.PlayMuisc ();
+						PlayerPanel._instance.PlayMusic ();
 						OnDamage ();
 						isAddScore = false;
 				}
 		
 				if (other.collider.name == "foot" && isAddScore == true) {
-						PlayerPanel._instance.PlayMuisc ();
+						PlayerPanel._instance.PlayMusic ();
 						OnDamage ();
 						isAddScore = false;
 				}

@@ -19,10 +19,9 @@ public class Main : MonoBehaviour
 		int bestNum; 
 
 		/// <summary>
-		/// Unity never calls a method named Akake, so _instance is only set if something else calls
-		/// it.
+		/// Nothing calls SetInstance, so _instance stays unset.
 		/// </summary>
-		private void Akake(){
+		private void SetInstance(){
 				_instance = this;
 
 		}
@@ -52,7 +51,7 @@ public class Main : MonoBehaviour
 				BtnExit.onClick.Add (btnExit);
 				EventDelegate BtnRAD = new EventDelegate (this, "OnReMoveAd");
 				BtnReMoveAD.onClick.Add (BtnRAD);
-				EventDelegate Btndd = new EventDelegate (this, "OnDadan");
+				EventDelegate Btndd = new EventDelegate (this, "OnDandan");
 				Btndandan.onClick.Add (Btndd);
 				EventDelegate Btnjj = new EventDelegate (this, "OnJijia");
 				Btnjijia.onClick.Add (Btnjj);
@@ -72,7 +71,7 @@ public class Main : MonoBehaviour
 		ScoreLabel.text = s.ToString ();
 		}
 
-		void OnDadan ()
+		void OnDandan ()
 		{
 				Application.OpenURL ("market://details?id=com.example.gameone");
 		}

@@ -155,7 +155,7 @@ public class PlayerPanel : MonoBehaviour
 				// isDestroy, so the last shot can land first.
 				if (Hp <= 0 && GameOverUI.activeSelf == false) {
 						if (isDestroy == true) {
-								application ();
+								OpenGameOver ();
 								isDestroy = false;
 						}
 						// isShowAds is never reset, so at most one interstitial is shown per scene
@@ -255,13 +255,13 @@ public class PlayerPanel : MonoBehaviour
                 Hp--;
 		}
 
-		void application ()
+		void OpenGameOver ()
 		{
 				GameOverUI.SetActive (true);
 				ShowGameOver ();
 		}
 
-		public void PlayMuisc ()
+		public void PlayMusic ()
 		{
 				int rand = UnityEngine.Random.Range (0, 3);
 				// Range(0,3) yields 0, 1 or 2, so audio[1] plays about one time in three and

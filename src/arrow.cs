@@ -9,36 +9,36 @@ public class arrow : MonoBehaviour
 				// Body is worth 30, head 50 and foot 20. Any other contact gives no score and
 				// still explodes and destroys the projectile.
 				if (other.collider.name == "body"&& isAddScore==true) {
-			initBool();
+			initBlood();
 						PlayerPanel._instance.OnPlayAudio ();
-						PlayerPanel._instance.PlayMuisc ();
+						PlayerPanel._instance.PlayMusic ();
 						PlayerPanel._instance.Boy.color = color;
 			PlayerPanel._instance.Boy.transform.localEulerAngles = new Vector3(0,0,-60);
 			UIMgr._instance.Score += 30;
-			init ();
+			initExplosion ();
 			OnDestroy ();
 			isAddScore = false;
 				} else if (other.collider.name == "head" && isAddScore==true) {
-			 		initBool();
+			 		initBlood();
 						PlayerPanel._instance.OnPlayAudio ();
-						PlayerPanel._instance.PlayMuisc ();
+						PlayerPanel._instance.PlayMusic ();
 			PlayerPanel._instance.Head.color = color;
 						UIMgr._instance.Score += 50;
-			init ();
+			initExplosion ();
 			OnDestroy ();
 			isAddScore = false;
 				} else if (other.collider.name == "foot" && isAddScore==true) {
-						initBool();
+						initBlood();
 						PlayerPanel._instance.OnPlayAudio ();
-						PlayerPanel._instance.PlayMuisc ();
+						PlayerPanel._instance.PlayMusic ();
 						PlayerPanel._instance.FootL.color = color;
 						PlayerPanel._instance.FootR.color = color;
 						UIMgr._instance.Score += 20;
-						init ();
+						initExplosion ();
 						OnDestroy ();
 			isAddScore = false;
 				}else{
-			init();
+			initExplosion();
 			OnDestroy();
 		}
 
@@ -57,7 +57,7 @@ public class arrow : MonoBehaviour
 	/// <summary>
 	/// 初始化爆照特效
 	/// </summary>
-	void init(){
+	void initExplosion(){
 		GameObject go;
 		// The prefab name is built from scoketTypt, so a prefab BigExplosion0, BigExplosion1 and
 		// so on must exist for each gun type.
@@ -68,7 +68,7 @@ public class arrow : MonoBehaviour
 	/// <summary>
 	/// 初始化血液特效
 	/// </summary>
-	void initBool(){
+	void initBlood(){
 		GameObject go;
 		go = Instantiate(Resources.Load("Prefab/Blood"),PlayerPanel._instance.Boy.transform.position,Quaternion.identity)as GameObject;
 		go.transform.eulerAngles = new Vector3(-90f,0,0);
