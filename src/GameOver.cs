@@ -15,10 +15,8 @@ public class GameOver : MonoBehaviour
 				BtnVideo = transform.Find ("BtnVideo").GetComponent<UIButton> ();
 				BtnBack = transform.Find ("BtnBack").GetComponent<UIButton> ();
 
-				EventDelegate btnVideoE = new EventDelegate (this, "OnVideo");
-				BtnVideo.onClick.Add (btnVideoE);
-				EventDelegate btnBackE = new EventDelegate (this, "OnBack");
-				BtnBack.onClick.Add (btnBackE);
+				BtnVideo.onClick.Add (new EventDelegate (this, "OnVideo"));
+				BtnBack.onClick.Add (new EventDelegate (this, "OnBack"));
 
 				// Video availability is checked once here, so an ad that loads after the panel
 				// starts does not switch the button.

@@ -45,18 +45,12 @@ public class Main : MonoBehaviour
 				Btnjijia = transform.Find ("Bg/Btnjijia").GetComponent<UIButton> ();
 				BtnEvaluation = transform.Find ("Bg/BtnEvaluation").GetComponent<UIButton> ();
 
-				EventDelegate btnStart = new EventDelegate (this, "OnStart");
-				BtnStart.onClick.Add (btnStart);
-				EventDelegate btnExit = new EventDelegate (this, "OnExit");
-				BtnExit.onClick.Add (btnExit);
-				EventDelegate BtnRAD = new EventDelegate (this, "OnReMoveAd");
-				BtnReMoveAD.onClick.Add (BtnRAD);
-				EventDelegate Btndd = new EventDelegate (this, "OnDandan");
-				Btndandan.onClick.Add (Btndd);
-				EventDelegate Btnjj = new EventDelegate (this, "OnJijia");
-				Btnjijia.onClick.Add (Btnjj);
-				EventDelegate Btneva = new EventDelegate (this, "OnEvaluation");
-				BtnEvaluation.onClick.Add (Btneva);
+				BtnStart.onClick.Add (new EventDelegate (this, "OnStart"));
+				BtnExit.onClick.Add (new EventDelegate (this, "OnExit"));
+				BtnReMoveAD.onClick.Add (new EventDelegate (this, "OnReMoveAd"));
+				Btndandan.onClick.Add (new EventDelegate (this, "OnDandan"));
+				Btnjijia.onClick.Add (new EventDelegate (this, "OnJijia"));
+				BtnEvaluation.onClick.Add (new EventDelegate (this, "OnEvaluation"));
 	
 				// Best is raised to the last round's Score when that is higher, then saved; a
 				// missing key reads as 0.

@@ -87,10 +87,8 @@ public class PlayerPanel : MonoBehaviour
 				Tweenpos = transform.Find ("Bg/selectWeapons").GetComponent<TweenPosition> ();
 				TweenSGameOver = transform.Find ("Bg/GameOverUI").GetComponent<TweenScale> ();
 
-				EventDelegate btnAddD = new EventDelegate (this, "OnAddDiamonds");
-				btnAddDiamonds.onClick.Add (btnAddD);
-				EventDelegate bweapons = new EventDelegate (this, "OnWeapons");
-				btnWeapons.onClick.Add (bweapons);
+				btnAddDiamonds.onClick.Add (new EventDelegate (this, "OnAddDiamonds"));
+				btnWeapons.onClick.Add (new EventDelegate (this, "OnWeapons"));
 		}
 		UISprite boy;
 

@@ -25,16 +25,11 @@ public class WeaponsUI : MonoBehaviour
         Btnweapon3 = transform.Find("Btnweapon3").GetComponent<UIButton>();
         Btnweapon4 = transform.Find("Btnweapon4").GetComponent<UIButton>();
         Btnweapon5 = transform.Find("Btnweapon5").GetComponent<UIButton>();
-        EventDelegate btw1 = new EventDelegate(this, "OnBtnweapon1");
-        Btnweapon1.onClick.Add(btw1);
-        EventDelegate btw2 = new EventDelegate(this, "OnBtnweapon2");
-        Btnweapon2.onClick.Add(btw2);
-        EventDelegate btw3 = new EventDelegate(this, "OnBtnweapon3");
-        Btnweapon3.onClick.Add(btw3);
-        EventDelegate btw4 = new EventDelegate(this, "OnBtnweapon4");
-        Btnweapon4.onClick.Add(btw4);
-        EventDelegate btw5 = new EventDelegate(this, "OnBtnweapon5");
-        Btnweapon5.onClick.Add(btw5);
+        Btnweapon1.onClick.Add(new EventDelegate(this, "OnBtnweapon1"));
+        Btnweapon2.onClick.Add(new EventDelegate(this, "OnBtnweapon2"));
+        Btnweapon3.onClick.Add(new EventDelegate(this, "OnBtnweapon3"));
+        Btnweapon4.onClick.Add(new EventDelegate(this, "OnBtnweapon4"));
+        Btnweapon5.onClick.Add(new EventDelegate(this, "OnBtnweapon5"));
         }
     
         // Update is called once per frame
